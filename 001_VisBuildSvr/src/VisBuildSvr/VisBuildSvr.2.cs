@@ -22,6 +22,14 @@ namespace VisBuildSvr
     [ComVisible(false)]
     public delegate void BuilderEvents_StepStartingEventHandler([In, MarshalAs(UnmanagedType.Interface)] IStep step, [In, Out] ref bool skip);
 
+    public enum BuildCompletionStatusEnum
+    {
+    }
+
+    public enum BuildLaunchTypeEnum
+    {
+    }
+
     [Guid("64C9CE3D-660D-4BA8-9E59-AAE9C62DFBEC")]
     public enum ContinueFailureEnum
     {
@@ -50,9 +58,65 @@ namespace VisBuildSvr
         vbldExpandValueError
     }
 
+    public enum LogLevelEnum
+    {
+        llInformation,
+        llError,
+        vbldLogLevelDetailed
+    }
+
+    public enum OutputLocEnum
+    {
+        vbldOutputStdout
+    }
+
+    public enum ProjectStatusSaveOptionsEnum
+    {
+        vbldSaveStatusUseDefault
+    }
+
+    public enum RedirectInputEnum
+    {
+        vbldRedirInputNone
+    }
+
+    public enum StepStatusEnum
+    {
+        seSuccess,
+        seFailed,
+        seInProgress,
+        vbldStepStatSucceeded = seSuccess
+    }
+
+    public enum StepTypeEnum
+    {
+    }
+
+    public interface IBuilder
+    {
+        Application App
+        {
+            [return: MarshalAs(UnmanagedType.Interface)]
+            get;
+        }
+        StepStatusEnum LogMessageEx([In] StepStatusEnum Status, [In, MarshalAs(UnmanagedType.BStr)] string message, [In, Optional, DefaultParameterValue(true)] bool appendCrLf);
+        StepStatusEnum LogMessage2([In, MarshalAs(UnmanagedType.BStr)] string message, [In, Optional, DefaultParameterValue(LogLevelEnum.vbldLogLevelDetailed)] LogLevelEnum level, [In, Optional, DefaultParameterValue(StepStatusEnum.vbldStepStatSucceeded)] StepStatusEnum Status, [In, Optional, DefaultParameterValue(true)] bool appendCrLf);
+    }
+
+    public interface Builder : IBuilder, BuilderEvents_Event
+    {
+    }
+
     [ComImport, Guid("26B25AB0-6CCF-4D05-BE19-ACB779EFE2FC"), ComSourceInterfaces("VisBuildSvr.BuilderEvents\0\0"), TypeLibType(2), ClassInterface(ClassInterfaceType.None)]
     public class BuilderClass : IBuilder, Builder, BuilderEvents_Event
     {
+        public virtual extern Application App { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+        public virtual extern event BuilderEvents_BuildStartingEventHandler BuildStarting;
+        public virtual extern event BuilderEvents_BuildDoneEventHandler BuildDone;
+        public virtual extern event BuilderEvents_StepStartingEventHandler StepStarting;
+        public virtual extern event BuilderEvents_StepStartedEventHandler StepStarted;
+        public virtual extern event BuilderEvents_StepDoneEventHandler StepDone;
+        public virtual extern event BuilderEvents_BuildMessageEventHandler BuildMessage;
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(0x60070000), TypeLibFunc(0x40)]
         public virtual extern int EvaluateStack();
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(0x60070002)]
@@ -128,6 +192,17 @@ namespace VisBuildSvr
         void BuildMessage([In, MarshalAs(UnmanagedType.BStr)] string message, [In] LogLevelEnum level);
     }
 
+    [ComEventInterface(typeof(BuilderEvents), typeof(BuilderEvents_EventProvider)), ComVisible(false)]
+    public interface BuilderEvents_Event
+    {
+        event BuilderEvents_BuildStartingEventHandler BuildStarting;
+        event BuilderEvents_BuildDoneEventHandler BuildDone;
+        event BuilderEvents_StepStartingEventHandler StepStarting;
+        event BuilderEvents_StepStartedEventHandler StepStarted;
+        event BuilderEvents_StepDoneEventHandler StepDone;
+        event BuilderEvents_BuildMessageEventHandler BuildMessage;
+    }
+
     [ComImport, TypeLibType(4496), Guid("7461F7EB-95FD-4170-BF4B-BA84EBA67A56")]
     public interface IActionLoader
     {
@@ -137,8 +212,10 @@ namespace VisBuildSvr
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
             get;
         }
-        [DispId(0x60070001), IndexerName("XMLAction")]
-        string this[[In, MarshalAs(UnmanagedType.BStr)] string Name, out bool isBMP, out int imageBlob] { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+        [DispId(0x60070001)]
+        [return: MarshalAs(UnmanagedType.BStr)]
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), SpecialName]
+        string get_XMLAction([In, MarshalAs(UnmanagedType.BStr)] string Name, out bool isBMP, out int imageBlob);
         [return: MarshalAs(UnmanagedType.BStr)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), SpecialName]
         string get_SysAction([In, MarshalAs(UnmanagedType.BStr)] string Name, out bool isXML, out bool runsProgram, [MarshalAs(UnmanagedType.BStr)] out string defProp);

@@ -17,6 +17,14 @@ namespace VisBuildSvr
         vbldUndefLeave = 3,
     }
 
+    public interface ILogger
+    {
+    }
+
+    public interface XMLLogger
+    {
+    }
+
     /// <summary>
     /// XMLLoggerClass wrapper class.
     /// </summary>

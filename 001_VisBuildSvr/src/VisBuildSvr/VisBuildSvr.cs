@@ -421,6 +421,28 @@ namespace VisBuildSvr {
 			finally { System.Threading.Monitor.Exit(this); }
 
 		}
+		event BuilderEvents_BuildStartingEventHandler BuilderEvents_Event.BuildStarting { add { add_BuildStarting(value); } remove { remove_BuildStarting(value); } }
+		event BuilderEvents_BuildDoneEventHandler BuilderEvents_Event.BuildDone { add { add_BuildDone(value); } remove { remove_BuildDone(value); } }
+		event BuilderEvents_StepStartingEventHandler BuilderEvents_Event.StepStarting { add { add_StepStarting(value); } remove { remove_StepStarting(value); } }
+		event BuilderEvents_StepStartedEventHandler BuilderEvents_Event.StepStarted { add { add_StepStarted(value); } remove { remove_StepStarted(value); } }
+		event BuilderEvents_StepDoneEventHandler BuilderEvents_Event.StepDone { add { add_StepDone(value); } remove { remove_StepDone(value); } }
+		event BuilderEvents_BuildMessageEventHandler BuilderEvents_Event.BuildMessage { add { add_BuildMessage(value); } remove { remove_BuildMessage(value); } }
+		/// <summary>
+		/// The finalization step: unadvises every sink still listed and releases the connection
+		/// point, so that a later add starts afresh.
+		/// </summary>
+		void Finalize() {
+			try {
+				System.Threading.Monitor.Enter(this);
+				if (m_ConnectionPoint != null) {
+					foreach (BuilderEvents_SinkHelper helper in m_aEventSinkHelpers) m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+					Marshal.ReleaseComObject(m_ConnectionPoint);
+					m_ConnectionPoint = null;
+					m_aEventSinkHelpers = null;
+				}
+			}
+			finally { System.Threading.Monitor.Exit(this); }
+		}
 		/// <summary>
 		/// Casting a COM object to IConnectionPointContainer queries the server for that interface
 		/// and throws InvalidCastException if it lacks it. No connection is made here; that waits
@@ -813,6 +835,28 @@ namespace VisBuildSvr {
 							} ++i;
 						} while (i < numEventSinkHelpers);
 					}
+				}
+			}
+			finally { System.Threading.Monitor.Exit(this); }
+		}
+		event ApplicationEvents_ProjectModifiedEventHandler ApplicationEvents_Event.ProjectModified { add { add_ProjectModified(value); } remove { remove_ProjectModified(value); } }
+		event ApplicationEvents_PromptMacroValueEventHandler ApplicationEvents_Event.PromptMacroValue { add { add_PromptMacroValue(value); } remove { remove_PromptMacroValue(value); } }
+		event ApplicationEvents_MacroModifiedEventHandler ApplicationEvents_Event.MacroModified { add { add_MacroModified(value); } remove { remove_MacroModified(value); } }
+		event ApplicationEvents_ProjectSavedEventHandler ApplicationEvents_Event.ProjectSaved { add { add_ProjectSaved(value); } remove { remove_ProjectSaved(value); } }
+		event ApplicationEvents_GlobalSubroutineStepsLoadedEventHandler ApplicationEvents_Event.GlobalSubroutineStepsLoaded { add { add_GlobalSubroutineStepsLoaded(value); } remove { remove_GlobalSubroutineStepsLoaded(value); } }
+		event ApplicationEvents_PromptPasswordEventHandler ApplicationEvents_Event.PromptPassword { add { add_PromptPassword(value); } remove { remove_PromptPassword(value); } }
+		/// <summary>
+		/// The finalization step: unadvises every sink still listed and releases the connection
+		/// point, so that a later add starts afresh.
+		/// </summary>
+		void Finalize() {
+			try {
+				System.Threading.Monitor.Enter(this);
+				if (m_ConnectionPoint != null) {
+					foreach (ApplicationEvents_SinkHelper helper in m_aEventSinkHelpers) m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+					Marshal.ReleaseComObject(m_ConnectionPoint);
+					m_ConnectionPoint = null;
+					m_aEventSinkHelpers = null;
 				}
 			}
 			finally { System.Threading.Monitor.Exit(this); }

@@ -1,0 +1,10 @@
+namespace VisBuildSvr
+{
+    public interface IMacros
+    {
+    }
+
+    public interface IMacro
+    {
+    }
+}
