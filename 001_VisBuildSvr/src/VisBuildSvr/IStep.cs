@@ -7,7 +7,7 @@ namespace VisBuildSvr
     public interface IStep
     {
         [return: MarshalAs(UnmanagedType.Struct)]
-        [SpecialName]
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), SpecialName]
         object get_Property([In, MarshalAs(UnmanagedType.BStr)] string Name);
     }
 

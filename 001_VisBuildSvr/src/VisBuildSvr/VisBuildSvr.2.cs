@@ -97,9 +97,12 @@ namespace VisBuildSvr
         Application App
         {
             [return: MarshalAs(UnmanagedType.Interface)]
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
             get;
         }
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(0x6007001d)]
         StepStatusEnum LogMessageEx([In] StepStatusEnum Status, [In, MarshalAs(UnmanagedType.BStr)] string message, [In, Optional, DefaultParameterValue(true)] bool appendCrLf);
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(0x6007001e)]
         StepStatusEnum LogMessage2([In, MarshalAs(UnmanagedType.BStr)] string message, [In, Optional, DefaultParameterValue(LogLevelEnum.vbldLogLevelDetailed)] LogLevelEnum level, [In, Optional, DefaultParameterValue(StepStatusEnum.vbldStepStatSucceeded)] StepStatusEnum Status, [In, Optional, DefaultParameterValue(true)] bool appendCrLf);
     }
 
