@@ -46,8 +46,8 @@ namespace Affirma.ThreeSharp.Model
 {
     public abstract class Request : IDisposable
     {
-        public readonly string BucketName;
-        public readonly string Key;
+        internal readonly string BucketName;
+        internal readonly string Key;
         public string Method;
         public readonly WebHeaderCollection Headers = new WebHeaderCollection();
         /// <summary>
@@ -79,7 +79,7 @@ namespace Affirma.ThreeSharp.Model
 
     public class ObjectAddRequest : Request
     {
-        public Stream Stream;
+        internal Stream Stream;
 
         public ObjectAddRequest(string bucketName, string key) : base(bucketName, key) { }
         public void LoadStreamWithFile(string path) { Stream = File.OpenRead(path); }
