@@ -121,12 +121,29 @@ public class S3Tests : IDisposable
 	}
 
 	[Fact]
-	public void UploadExpandsMacrosInItsFields()
+	public void EachStepExpandsMacrosInItsFields()
 	{
 		Environment.SetEnvironmentVariable("S3TESTS_FOLDER", "release 1");
+		Environment.SetEnvironmentVariable("S3TESTS_LOCAL", local);
 		File.WriteAllText(local, "expanded");
-		Assert.Equal(StepStatusEnum.seSuccess, Run("S3Upload", "source", local, "destination", "%S3TESTS_FOLDER%/app.zip"));
+		Assert.Equal(StepStatusEnum.seSuccess, Run("S3Upload", "source", "%S3TESTS_LOCAL%", "destination", "%S3TESTS_FOLDER%/app.zip"));
 		Assert.Equal("expanded", Get("release_1/app.zip"));
+
+		Put("release 1/app.zip", "downloaded");
+		Assert.Equal(StepStatusEnum.seSuccess, Run("S3Download", "source", "%S3TESTS_FOLDER%/app.zip", "destination", "%S3TESTS_LOCAL%"));
+		Assert.Equal("downloaded", File.ReadAllText(local));
+
+		Assert.Equal(StepStatusEnum.seSuccess, Run("S3Delete", "target", "%S3TESTS_FOLDER%/app.zip"));
+		Assert.Equal(new[] { "release_1/app.zip" }, Keys());
+	}
+
+	[Fact]
+	public void APermissionLeavesTheUploadOnHttps()
+	{
+		File.WriteAllText(local, "private");
+		Run("S3Upload", "source", local, "destination", "private.txt", "permission", 0, "secure", 0);
+		// moto, behind the proxy, answers plain HTTP alone: nothing may have reached it.
+		Assert.Empty(Keys());
 	}
 
 	[Fact]

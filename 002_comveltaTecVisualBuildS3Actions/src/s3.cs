@@ -60,7 +60,6 @@ namespace com.veltaTec.VisualBuild.S3.Actions
 							s3Permission = "private";
 							break;
 					}
-					useSSL = false;
 				}
 		
 				AccessKeyID = Builder.App.ExpandMacros(AccessKeyID);
@@ -171,6 +170,12 @@ namespace com.veltaTec.VisualBuild.S3.Actions
 					useSSL = false;
 				}
 				
+				AccessKeyID = Builder.App.ExpandMacros(AccessKeyID);
+				SecretAccessKey = Builder.App.ExpandMacros(SecretAccessKey);
+				S3Path = Builder.App.ExpandMacros(S3Path);
+				LocalPath = Builder.App.ExpandMacros(LocalPath);
+				S3Bucket = Builder.App.ExpandMacros(S3Bucket);
+
 				if (AccessKeyID == String.Empty) { Builder.LogMessageEx(StepStatusEnum.seFailed, "Missing Amazon S3 Access Key ID", true); 
 					return StepStatusEnum.seFailed; }
           
@@ -266,6 +271,11 @@ namespace com.veltaTec.VisualBuild.S3.Actions
 				{
 					useSSL = false;
 				}
+
+				AccessKeyID = Builder.App.ExpandMacros(AccessKeyID);
+				SecretAccessKey = Builder.App.ExpandMacros(SecretAccessKey);
+				S3Path = Builder.App.ExpandMacros(S3Path);
+				S3Bucket = Builder.App.ExpandMacros(S3Bucket);
 
 				if (AccessKeyID == String.Empty) { Builder.LogMessageEx(StepStatusEnum.seFailed, "Missing Amazon S3 Access Key ID", true); 
 					return StepStatusEnum.seFailed; }
