@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.ComTypes;
 using BuildServer;
 using VisBuildSvr;
 using Xunit;
@@ -11,6 +15,25 @@ public class EventTests : IDisposable
 		public StepStatusEnum BuildStep(Builder Builder, IStep step)
 		{
 			return Builder.LogMessage2((string)step.get_Property("text"), LogLevelEnum.llError, StepStatusEnum.seFailed, true);
+		}
+	}
+
+	// A server that holds its connection point but not the providers connected to it, so that
+	// a provider nobody disposes can be collected. It keeps the wrapper it hands out: Mono would
+	// otherwise release that wrapper in no fixed order with the provider's finalizer.
+	class Container : IConnectionPointContainer
+	{
+		public readonly ConnectionPoint Point = new ConnectionPoint(Guid.Empty, null);
+		object wrapper;
+
+		public void EnumConnectionPoints(out IEnumConnectionPoints ppEnum) { throw new NotImplementedException(); }
+
+		public void FindConnectionPoint(ref Guid riid, out IConnectionPoint ppCP)
+		{
+			IntPtr unknown = Marshal.GetIUnknownForObject(Point);
+			ppCP = (IConnectionPoint)Marshal.GetTypedObjectForIUnknown(unknown, typeof(XMLLoggerClass));
+			Marshal.Release(unknown);
+			wrapper = ppCP;
 		}
 	}
 
@@ -138,5 +161,33 @@ public class EventTests : IDisposable
 		server.Build(NewStep("x"));
 		Assert.Equal(new[] { "StepStarted" }, seen);
 		Assert.Equal(2, server.Lookups);
+	}
+
+	static object Provider(Type events, Container container)
+	{
+		Type provider = ((ComEventInterfaceAttribute)Attribute.GetCustomAttribute(events, typeof(ComEventInterfaceAttribute))).EventProvider;
+		return Activator.CreateInstance(provider, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, new object[] { container }, null);
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	static void SubscribeAndForget(Container builder, Container app)
+	{
+		((BuilderEvents_Event)Provider(typeof(BuilderEvents_Event), builder)).BuildStarting += () => { };
+		((ApplicationEvents_Event)Provider(typeof(ApplicationEvents_Event), app)).ProjectSaved += () => { };
+	}
+
+	[Fact]
+	public void AProviderCollectedWithoutDisposeUnadvisesItsSinks()
+	{
+		Container builder = new Container(), app = new Container();
+		SubscribeAndForget(builder, app);
+		Assert.Single(builder.Point.Sinks);
+		for (int i = 0; i < 10 && builder.Point.Sinks.Count + app.Point.Sinks.Count > 0; i++)
+		{
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
+		}
+		Assert.Empty(builder.Point.Sinks);
+		Assert.Empty(app.Point.Sinks);
 	}
 }

@@ -431,7 +431,7 @@ namespace VisBuildSvr {
 		/// The finalization step: unadvises every sink still listed and releases the connection
 		/// point, so that a later add starts afresh.
 		/// </summary>
-		void Finalize() {
+		void Cleanup() {
 			try {
 				System.Threading.Monitor.Enter(this);
 				if (m_ConnectionPoint != null) {
@@ -444,17 +444,22 @@ namespace VisBuildSvr {
 			finally { System.Threading.Monitor.Exit(this); }
 		}
 		/// <summary>
+		/// Runs the finalization step for a provider that was never disposed; not once the process
+		/// shuts down, when the runtime has already released its COM wrappers.
+		/// </summary>
+		~BuilderEvents_EventProvider() { if (!Environment.HasShutdownStarted) Cleanup(); }
+		/// <summary>
 		/// Casting a COM object to IConnectionPointContainer queries the server for that interface
 		/// and throws InvalidCastException if it lacks it. No connection is made here; that waits
 		/// for the first add.
 		/// </summary>
 		public BuilderEvents_EventProvider(object container) { m_ConnectionPointContainer = (System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)container; }
 		/// <summary>
-		/// Calls Finalize and then suppresses finalization, so that step does not run a second
-		/// time.
+		/// Runs the finalization step and then suppresses the finalizer, so that step does not run
+		/// a second time.
 		/// </summary>
 		public void Dispose() {
-			Finalize();
+			Cleanup();
 			GC.SuppressFinalize(this);
 		}
 
@@ -849,7 +854,7 @@ namespace VisBuildSvr {
 		/// The finalization step: unadvises every sink still listed and releases the connection
 		/// point, so that a later add starts afresh.
 		/// </summary>
-		void Finalize() {
+		void Cleanup() {
 			try {
 				System.Threading.Monitor.Enter(this);
 				if (m_ConnectionPoint != null) {
@@ -862,6 +867,11 @@ namespace VisBuildSvr {
 			finally { System.Threading.Monitor.Exit(this); }
 		}
 		/// <summary>
+		/// Runs the finalization step for a provider that was never disposed; not once the process
+		/// shuts down, when the runtime has already released its COM wrappers.
+		/// </summary>
+		~ApplicationEvents_EventProvider() { if (!Environment.HasShutdownStarted) Cleanup(); }
+		/// <summary>
 		/// Stores the server as a connection point container; a server that lacks the interface
 		/// fails here, before any subscription.
 		/// </summary>
@@ -870,7 +880,7 @@ namespace VisBuildSvr {
 		/// Runs the finalization step now and then prevents it from running again.
 		/// </summary>
 		public void Dispose() {
-			Finalize();
+			Cleanup();
 			GC.SuppressFinalize(this);
 		}
 	}
