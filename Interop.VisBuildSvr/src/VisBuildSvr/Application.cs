@@ -36,7 +36,7 @@ namespace VisBuildSvr
         string ExpandMacros([In, MarshalAs(UnmanagedType.BStr)] string val);
     }
 
-    [ComImport, TypeLibType(0x1000), Guid("0A3F4899-8D96-49CD-9AF6-F94685C2BDD9"), InterfaceType(2)]
+    [ComImport, TypeLibType(TypeLibTypeFlags.FDispatchable), Guid("0A3F4899-8D96-49CD-9AF6-F94685C2BDD9"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface ApplicationEvents
     {
         [MethodImpl(MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Runtime)]

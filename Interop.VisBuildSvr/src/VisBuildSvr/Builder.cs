@@ -39,7 +39,7 @@ namespace VisBuildSvr
         vbldFailCount
     }
 
-    [TypeLibType(16)]
+    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [Guid("4B6F54BE-BCDC-4B2E-BC33-00CE27FAA284")]
     public enum EncryptionLevelEnum
     {
@@ -110,7 +110,7 @@ namespace VisBuildSvr
     {
     }
 
-    [ComImport, Guid("26B25AB0-6CCF-4D05-BE19-ACB779EFE2FC"), ComSourceInterfaces("VisBuildSvr.BuilderEvents\0\0"), TypeLibType(2), ClassInterface(ClassInterfaceType.None)]
+    [ComImport, Guid("26B25AB0-6CCF-4D05-BE19-ACB779EFE2FC"), ComSourceInterfaces("VisBuildSvr.BuilderEvents\0\0"), TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None)]
     public class BuilderClass : IBuilder, Builder, BuilderEvents_Event
     {
         public virtual extern Application App { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
@@ -120,7 +120,7 @@ namespace VisBuildSvr
         public virtual extern event BuilderEvents_StepStartedEventHandler StepStarted;
         public virtual extern event BuilderEvents_StepDoneEventHandler StepDone;
         public virtual extern event BuilderEvents_BuildMessageEventHandler BuildMessage;
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(0x60070000), TypeLibFunc(0x40)]
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(0x60070000), TypeLibFunc(TypeLibFuncFlags.FHidden)]
         public virtual extern int EvaluateStack();
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(0x60070002)]
         public virtual extern bool RegisterKey([In, MarshalAs(UnmanagedType.BStr)] string Name, [In, MarshalAs(UnmanagedType.BStr)] string key);
@@ -178,7 +178,7 @@ namespace VisBuildSvr
         public virtual extern short EvaluateRule([In, MarshalAs(UnmanagedType.Interface)] IStep step, [In, Optional, DefaultParameterValue(false)] bool forDisplay);
     }
 
-    [ComImport, TypeLibType(0x1000), Guid("3774F1AE-96E3-411C-B40B-856903F720D4"), InterfaceType(2)]
+    [ComImport, TypeLibType(TypeLibTypeFlags.FDispatchable), Guid("3774F1AE-96E3-411C-B40B-856903F720D4"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface BuilderEvents
     {
         [MethodImpl(MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Runtime), DispId(1)]

@@ -6,7 +6,7 @@ namespace VisBuildSvr
 {
     [ComImport]
     [Guid("5F697987-0295-4077-B70D-D0CC1DFAB189")]
-    [TypeLibType((short)0x10C0)]
+    [TypeLibType(0x10C0)]
     public interface IOptions
     {
         [DispId(1610743808)]
@@ -355,7 +355,7 @@ namespace VisBuildSvr
         string FindAssociatedExe([In, MarshalAs(UnmanagedType.BStr)] string ext, [In, MarshalAs(UnmanagedType.BStr)] string verb = "");
 
         [DispId(1610743864)]
-        [TypeLibFunc((short)0x40)]
+        [TypeLibFunc(TypeLibFuncFlags.FHidden)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [return: MarshalAs(UnmanagedType.BStr)]
         string MSBuildExe();

@@ -100,7 +100,7 @@ namespace VisBuildSvr {
 			// match the interface the sink helper implements.
 			tmp = new Guid(new byte[] {0xAE,0xF1,0x74,0x37,0xE3,0x96,0x1C,0x41,0xB4,0x0B,0x85,0x69,0x03,0xF7,0x20,0xD4});
 			m_ConnectionPointContainer.FindConnectionPoint(ref tmp, out pCP);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)pCP;
+			m_ConnectionPoint = pCP;
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
 
@@ -544,7 +544,7 @@ namespace VisBuildSvr {
 			// ApplicationEvents_SinkHelper implements.
 			tmp = new Guid(new byte[] {0x99,0x48,0x3F,0x0A,0x96,0x8D,0xCD,0x49,0x9A,0xF6,0xF9,0x46,0x85,0xC2,0xBD,0xD9});
 			m_ConnectionPointContainer.FindConnectionPoint(ref tmp, out pCP);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)pCP;
+			m_ConnectionPoint = pCP;
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
 
