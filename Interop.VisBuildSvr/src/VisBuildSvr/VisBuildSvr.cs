@@ -40,11 +40,11 @@ namespace VisBuildSvr {
 		}
 		public BuilderEvents_StepStartingEventHandler m_StepStartingDelegate;
 		/// <summary>
-		/// The handler receives cancel by reference, so a value it assigns flows back to the server
+		/// The handler receives skip by reference, so a value it assigns flows back to the server
 		/// through the marshalled ref parameter.
 		/// </summary>
-		public void StepStarting(IStep step, ref bool cancel) {
-			if (m_StepStartingDelegate != null) { m_StepStartingDelegate(step, ref cancel); return ; }
+		public void StepStarting(IStep step, ref bool skip) {
+			if (m_StepStartingDelegate != null) { m_StepStartingDelegate(step, ref skip); return ; }
 		}
 		public BuilderEvents_StepStartedEventHandler m_StepStartedDelegate;
 		public void StepStarted(IStep step) {
@@ -95,11 +95,11 @@ namespace VisBuildSvr {
 		/// </summary>
 		private void Init() {
 			System.Runtime.InteropServices.ComTypes.IConnectionPoint pCP = null;
-			Guid tmp;
+			Guid interfaceId;
 			// The 16 bytes form the interface ID that FindConnectionPoint searches for; they must
 			// match the interface the sink helper implements.
-			tmp = new Guid(new byte[] {0xAE,0xF1,0x74,0x37,0xE3,0x96,0x1C,0x41,0xB4,0x0B,0x85,0x69,0x03,0xF7,0x20,0xD4});
-			m_ConnectionPointContainer.FindConnectionPoint(ref tmp, out pCP);
+			interfaceId = new Guid(new byte[] {0xAE,0xF1,0x74,0x37,0xE3,0x96,0x1C,0x41,0xB4,0x0B,0x85,0x69,0x03,0xF7,0x20,0xD4});
+			m_ConnectionPointContainer.FindConnectionPoint(ref interfaceId, out pCP);
 			m_ConnectionPoint = pCP;
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
@@ -225,7 +225,7 @@ namespace VisBuildSvr {
 
 		}
 		/// <summary>
-		/// Adds a StepStarting subscription; the handler may set cancel, which is passed back to
+		/// Adds a StepStarting subscription; the handler may set skip, which is passed back to
 		/// the server.
 		/// </summary>
 		public void add_StepStarting(BuilderEvents_StepStartingEventHandler handler) {
@@ -539,11 +539,11 @@ namespace VisBuildSvr {
 		/// </summary>
 		private void Init() {
 			System.Runtime.InteropServices.ComTypes.IConnectionPoint pCP = null;
-			Guid tmp;
+			Guid interfaceId;
 			// Interface ID of the application event interface; it must match the interface
 			// ApplicationEvents_SinkHelper implements.
-			tmp = new Guid(new byte[] {0x99,0x48,0x3F,0x0A,0x96,0x8D,0xCD,0x49,0x9A,0xF6,0xF9,0x46,0x85,0xC2,0xBD,0xD9});
-			m_ConnectionPointContainer.FindConnectionPoint(ref tmp, out pCP);
+			interfaceId = new Guid(new byte[] {0x99,0x48,0x3F,0x0A,0x96,0x8D,0xCD,0x49,0x9A,0xF6,0xF9,0x46,0x85,0xC2,0xBD,0xD9});
+			m_ConnectionPointContainer.FindConnectionPoint(ref interfaceId, out pCP);
 			m_ConnectionPoint = pCP;
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
